@@ -36,6 +36,7 @@ public class GameCompleteScript : MonoBehaviour {
         else
         {
             Application.LoadLevel("LevelSelectionScene");
+            return;
         }
         SelteMex.MelrovikAds.logScreen("Next Level Button Click");
 		// The scene name is "Level" plus the number, e.g. finishing level 3 gives Level4.
