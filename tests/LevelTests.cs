@@ -59,6 +59,7 @@ public class LevelTests : SceneTest
 			plower.SendMessage("OnTriggerStay", mud);
 		Engine.Run(1.1f);
 		Assert.NotNull(GameObject.Find("LevelComplete"));
+		Assert.Equal(2, PlayerPrefs.GetInt("Levels Unlocked"));
 	}
 
 	[Fact]
