@@ -40,9 +40,9 @@ public class RateusScript : MonoBehaviour {
 	}
 	public void bugButton_OnClickListener(){
 		buttonSound.Play ();
-		// Called before the pref is saved, so if the Java call throws, the rest of this handler
-		// never runs.
-		SendFeedbackMail();
+		// The feedback mail goes through a Java activity, which only Android has.
+		if(Application.platform == RuntimePlatform.Android)
+			SendFeedbackMail();
 		PlayerPrefs.SetInt("rateus",0);
 		PlayerPrefs.Save();
 		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
@@ -55,8 +55,8 @@ public class RateusScript : MonoBehaviour {
 	{
 		// Needs the Java class to expose a static instance() whose sendEmail takes subject,
 		// package name, version and recipient, in that order.
-		AndroidJavaClass up = new AndroidJavaClass("com.oas.emailcompose.EmailActivity");
-		AndroidJavaObject currentActivity = up.CallStatic<AndroidJavaObject>("instance");
-		currentActivity.Call("sendEmail",AdNetworkID_Android.EMAIL_SUBJECT, AdNetworkID_Android.PACKAGE_NAME, AdNetworkID_Android.EMAIL_VERSION, "feedback@mailhost.example");
+		using(AndroidJavaClass up = new AndroidJavaClass("com.oas.emailcompose.EmailActivity"))
+		using(AndroidJavaObject currentActivity = up.CallStatic<AndroidJavaObject>("instance"))
+			currentActivity.Call("sendEmail",AdNetworkID_Android.EMAIL_SUBJECT, AdNetworkID_Android.PACKAGE_NAME, AdNetworkID_Android.EMAIL_VERSION, "feedback@mailhost.example");
 	}
 }

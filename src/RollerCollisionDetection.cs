@@ -41,10 +41,9 @@ public class RollerCollisionDetection : MonoBehaviour {
 		if(other.transform.name.Equals("road mud1")){
 			Transform road = other.transform.parent;
 			if(tConttroller.wheelFL.rpm > 2){
-				// Checked only before subtracting, so the last step can leave height just below
-				// zero, e.g. 0.002 becomes about -0.0013.
+				// The last step stops at zero height, e.g. 0.002 becomes 0, so the mesh never mirrors.
 				if(road.localScale.y > 0){
-					road.localScale = new Vector3(road.localScale.x,road.localScale.y - scaleOffset,road.localScale.z);
+					road.localScale = new Vector3(road.localScale.x,Mathf.Max(road.localScale.y - scaleOffset, 0),road.localScale.z);
 				}
 				
 			}

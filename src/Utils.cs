@@ -70,7 +70,7 @@ public class Utils  {
 		float scaleX = obj.localScale.x;
 		float scaleY = obj.localScale.y;
 		float x = ((scaleX * 640f) / 960f) * Screen.width/Screen.height;
-		float y = ((scaleY * 960f) / 640f) * Screen.width/Screen.height;
+		float y = ((scaleY * 960f) / 640f) * Screen.height/Screen.width;
 		obj.localScale = new Vector3 (x, obj.localScale.y, obj.localScale.z);
 		float posX = ((obj.localPosition.x * 640f) / 960f) * Screen.width / Screen.height;
 		obj.localPosition = new Vector3 (posX,obj.localPosition.y,obj.localPosition.z);
@@ -82,7 +82,7 @@ public class Utils  {
 	}
 	public static float getMultiObjectY(Transform obj){
 		float scaleY = obj.localScale.y;
-		return ((scaleY * 960f) / 640f) * Screen.width/Screen.height;
+		return ((scaleY * 960f) / 640f) * Screen.height/Screen.width;
 	}
 	public static float getMultiObjPosX(float x){
 		float posX = ((x * 640f) / 960f) * Screen.width / Screen.height;

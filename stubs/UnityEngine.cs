@@ -295,6 +295,11 @@ namespace UnityEngine
 		public static float timeScale = 1, deltaTime, timeSinceLevelLoad;
 	}
 
+	public static class Mathf
+	{
+		public static float Max(float a, float b) { return a > b ? a : b; }
+	}
+
 	public static class Screen
 	{
 		public static int width = 960, height = 640;
@@ -373,11 +378,19 @@ namespace UnityEngine
 		public void Play() { isPlaying = true; }
 	}
 
-	/// <summary>Prints the Java call it would make.</summary>
-	public class AndroidJavaObject
+	/// <summary>Prints the Java call it would make; only Android has a Java VM.</summary>
+	public class AndroidJavaObject : IDisposable
 	{
 		protected readonly string javaName;
-		public AndroidJavaObject(string javaName) { this.javaName = javaName; }
+
+		public AndroidJavaObject(string javaName)
+		{
+			if (Application.platform != RuntimePlatform.Android)
+				throw new Exception("JNI: no Java VM on " + Application.platform);
+			this.javaName = javaName;
+		}
+
+		public void Dispose() { }
 
 		public void Call(string methodName, params object[] args)
 		{

@@ -70,6 +70,13 @@ public class MenuTests : SceneTest
 		Assert.Equal(0, PlayerPrefs.GetInt("rateus"));
 		Assert.False(dialog.activeInHierarchy);
 		Assert.Single(Calls("Java com.oas.emailcompose.EmailActivity.instance().sendEmail"));
+
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		PlayerPrefs.SetInt("rateus", 1);
+		dialog.SetActive(true);
+		rateUs.bugButton_OnClickListener();
+		Assert.Equal(0, PlayerPrefs.GetInt("rateus"));
+		Assert.False(dialog.activeInHierarchy);
 	}
 
 	[Fact]
