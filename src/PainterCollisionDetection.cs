@@ -3,7 +3,7 @@ using System.Collections;
 
 public class PainterCollisionDetection : MonoBehaviour {
 
-	TruckController tConttroller;
+	TruckController truckController;
 	private float scaleOffset;
 	private float scaleOffsetSand;
 	private int roadNum;
@@ -11,7 +11,7 @@ public class PainterCollisionDetection : MonoBehaviour {
 	int numOfTargets;
 	// Use this for initialization
 	void Start () {
-		tConttroller = gameObject.GetComponent<TruckController>();
+		truckController = gameObject.GetComponent<TruckController>();
         scaleOffset = 0.005f;
 		roadNum = 1;
 		numOfTargets = targets.childCount;

@@ -3,14 +3,14 @@ using System.Collections;
 
 public class PlowerCollisionDetection : MonoBehaviour {
 
-	TruckController tConttroller;
+	TruckController truckController;
 	private float scaleOffset;
 	private float scaleOffsetSand;
 	public Transform sandTargets;
 	int numOfTargets;
 	// Use this for initialization
 	void Start () {
-		tConttroller = gameObject.GetComponent<TruckController>();
+		truckController = gameObject.GetComponent<TruckController>();
 		scaleOffset = GameObject.Find("road mud1").transform.localScale.y / 125;
 		// Width drops by this much each physics step the wheel turns; from a width of 1.0, 264
 		// steps reach the 0.12 limit.
@@ -32,7 +32,7 @@ public class PlowerCollisionDetection : MonoBehaviour {
         print(other.name);
 		if (other.transform.name.Equals ("road mud1")) {
 			Transform road = other.transform.parent;
-			if(tConttroller.wheelFL.rpm > 2){
+			if(truckController.wheelFL.rpm > 2){
 				if(road.localScale.x > 0.12f){
 					road.localScale = new Vector3(road.localScale.x - scaleOffsetSand,road.localScale.y,road.localScale.z);
 					if(road.localScale.x <= 0.12f){

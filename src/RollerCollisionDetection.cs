@@ -3,14 +3,14 @@ using System.Collections;
 
 public class RollerCollisionDetection : MonoBehaviour {
 
-	TruckController tConttroller;
+	TruckController truckController;
 	public Transform targets;
 	private float scaleOffset;
 	private float scaleOffsetSand;
 	int numOfTargets;
 	// Use this for initialization
 	void Start () {
-		tConttroller = gameObject.GetComponent<TruckController>();
+		truckController = gameObject.GetComponent<TruckController>();
 		scaleOffset = 1f / 300f;
 		numOfTargets = targets.childCount;
 	}
@@ -40,7 +40,7 @@ public class RollerCollisionDetection : MonoBehaviour {
 	void OnTriggerStay(Collider other){
 		if(other.transform.name.Equals("road mud1")){
 			Transform road = other.transform.parent;
-			if(tConttroller.wheelFL.rpm > 2){
+			if(truckController.wheelFL.rpm > 2){
 				// The last step stops at zero height, e.g. 0.002 becomes 0, so the mesh never mirrors.
 				if(road.localScale.y > 0){
 					road.localScale = new Vector3(road.localScale.x,Mathf.Max(road.localScale.y - scaleOffset, 0),road.localScale.z);
