@@ -69,47 +69,47 @@ public class GameCompleteScript : MonoBehaviour {
             displayAdsOnce = true;
             // The saved "Ads" counter rotates through five interstitial placements. Each call
             // shows one and advances it, so the sixth call returns to the first.
-            int stuff = PlayerPrefs.GetInt("Ads");
+            int adsCounter = PlayerPrefs.GetInt("Ads");
 
-            if (stuff % 5 == 0)
+            if (adsCounter % 5 == 0)
             {
                 SelteMex.MelrovikAds.getInterestitial("AppLovinTag");
                 SelteMex.MelrovikAds.logScreen("Applovin Interstitial");
                 Debug.Log("ChartboostInterstitial");
-                stuff += 1;
-                PlayerPrefs.SetInt("Ads", stuff);
+                adsCounter += 1;
+                PlayerPrefs.SetInt("Ads", adsCounter);
             }
-            else if (stuff % 5 == 1)
+            else if (adsCounter % 5 == 1)
             {
                 SelteMex.MelrovikAds.getInterestitial("GamePlay");
                 Debug.Log("Admob Interstitial");
                 SelteMex.MelrovikAds.logScreen("Admob Interstitial");
-                stuff += 1;
-                PlayerPrefs.SetInt("Ads", stuff);
+                adsCounter += 1;
+                PlayerPrefs.SetInt("Ads", adsCounter);
             }
-            else if (stuff % 5 == 2)
+            else if (adsCounter % 5 == 2)
             {
                 SelteMex.MelrovikAds.getInterestitial("GamePlay1");
                 SelteMex.MelrovikAds.logScreen("chartboost Interstitial");
                 Debug.Log("chartboost Interstitial");
-                stuff += 1;
-                PlayerPrefs.SetInt("Ads", stuff);
+                adsCounter += 1;
+                PlayerPrefs.SetInt("Ads", adsCounter);
             }
-            else if (stuff % 5 == 3)
+            else if (adsCounter % 5 == 3)
             {
                 SelteMex.MelrovikAds.getInterestitial("GamePlay2");
                 SelteMex.MelrovikAds.logScreen("Admob Interstitial");
                 Debug.Log("Admob Interstitial");
-                stuff += 1;
-                PlayerPrefs.SetInt("Ads", stuff);
+                adsCounter += 1;
+                PlayerPrefs.SetInt("Ads", adsCounter);
             }
-            else if (stuff % 5 == 4)
+            else if (adsCounter % 5 == 4)
             {
                 SelteMex.MelrovikAds.getInterestitial("GamePlay3");
                 Debug.Log("Admob Interstitial");
                 SelteMex.MelrovikAds.logScreen("Admob Interstitial");
-                stuff += 1;
-                PlayerPrefs.SetInt("Ads", stuff);
+                adsCounter += 1;
+                PlayerPrefs.SetInt("Ads", adsCounter);
             }
         }
 

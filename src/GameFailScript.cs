@@ -42,47 +42,47 @@ public class GameFailScript : MonoBehaviour {
             displayAdsOnce = true;
             // Shares the "Ads" counter with the completion dialog, so the rotation continues
             // across wins and failures.
-            int stuff = PlayerPrefs.GetInt("Ads");
+            int adsCounter = PlayerPrefs.GetInt("Ads");
 
-            if (stuff % 5 == 0)
+            if (adsCounter % 5 == 0)
             {
                 SelteMex.MelrovikAds.getInterestitial("AppLovinTag");
                 SelteMex.MelrovikAds.logScreen("Applovin Interstitial");
                 Debug.Log("ChartboostInterstitial");
-                stuff += 1;
-                PlayerPrefs.SetInt("Ads", stuff);
+                adsCounter += 1;
+                PlayerPrefs.SetInt("Ads", adsCounter);
             }
-            else if (stuff % 5 == 1)
+            else if (adsCounter % 5 == 1)
             {
                 SelteMex.MelrovikAds.getInterestitial("GamePlay");
                 Debug.Log("Admob Interstitial");
                 SelteMex.MelrovikAds.logScreen("Admob Interstitial");
-                stuff += 1;
-                PlayerPrefs.SetInt("Ads", stuff);
+                adsCounter += 1;
+                PlayerPrefs.SetInt("Ads", adsCounter);
             }
-            else if (stuff % 5 == 2)
+            else if (adsCounter % 5 == 2)
             {
                 SelteMex.MelrovikAds.getInterestitial("GamePlay1");
                 SelteMex.MelrovikAds.logScreen("chartboost Interstitial");
                 Debug.Log("chartboost Interstitial");
-                stuff += 1;
-                PlayerPrefs.SetInt("Ads", stuff);
+                adsCounter += 1;
+                PlayerPrefs.SetInt("Ads", adsCounter);
             }
-            else if (stuff % 5 == 3)
+            else if (adsCounter % 5 == 3)
             {
                 SelteMex.MelrovikAds.getInterestitial("GamePlay2");
                 SelteMex.MelrovikAds.logScreen("Admob Interstitial");
                 Debug.Log("Admob Interstitial");
-                stuff += 1;
-                PlayerPrefs.SetInt("Ads", stuff);
+                adsCounter += 1;
+                PlayerPrefs.SetInt("Ads", adsCounter);
             }
-            else if (stuff % 5 == 4)
+            else if (adsCounter % 5 == 4)
             {
                 SelteMex.MelrovikAds.getInterestitial("GamePlay3");
                 Debug.Log("Admob Interstitial");
                 SelteMex.MelrovikAds.logScreen("Admob Interstitial");
-                stuff += 1;
-                PlayerPrefs.SetInt("Ads", stuff);
+                adsCounter += 1;
+                PlayerPrefs.SetInt("Ads", adsCounter);
             }
 
             // Inside the once guard, so AdShowTime rises at most once per dialog.
