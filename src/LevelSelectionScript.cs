@@ -92,7 +92,7 @@ public class LevelSelectionScript : MonoBehaviour {
 
     void ButtonsAnimation()
     {
-        Transform levelsNum = transform.FindChild("Levels");
+        Transform levelButtonHolder = transform.FindChild("Levels");
 
         for (int i = 0; i < 10; i++)
         {
@@ -111,7 +111,7 @@ public class LevelSelectionScript : MonoBehaviour {
                 yEndPos = -185;
             }
 
-            iTween.MoveTo(levelsNum.GetChild(i).gameObject, iTween.Hash("y", yEndPos, "time", 0.4f, "islocal", true));
+            iTween.MoveTo(levelButtonHolder.GetChild(i).gameObject, iTween.Hash("y", yEndPos, "time", 0.4f, "islocal", true));
         }
     }
 
