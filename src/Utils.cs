@@ -14,32 +14,29 @@ public class Utils  {
 	/// </summary>
 	public static float getX(float valX){
 		float percValX = (valX / 960f) * 100f;
-		float x = (percValX / 100) * Screen.width;
-		return x;
+		return (percValX / 100) * Screen.width;
 	}
 
 	/// <summary>
 	/// Equals valX at 960x640; at 1280x720 it multiplies by about 1.185.
 	/// </summary>
 	public static float getMultiResX(float valX){
-		float y = ((valX * 640f) / 960f) * Screen.width / Screen.height;
-		return y;
+		return ((valX * 640f) / 960f) * Screen.width / Screen.height;
 	}
 
 	/// <summary>
 	/// Equals valY at 960x640, where the aspect cancels the 960/640 factor.
 	/// </summary>
 	public static float getMultiResY(float valY){
-		float y = ((valY * 960f) / 640f) * Screen.height/Screen.width;
-		return y;	}
+		return ((valY * 960f) / 640f) * Screen.height/Screen.width;
+	}
 
 	/// <summary>
 	/// Same as getX against a 640-high reference; 320 on a 720-high screen gives 360.
 	/// </summary>
 	public static float getY(float valY){
 		float percValY = (valY / 640f) * 100f;
-		float y = (percValY / 100) * Screen.height;
-		return y;
+		return (percValY / 100) * Screen.height;
 	}
 	public bool isBackKeyPressed() {
 		// Returns 'true' on the frame when you press the escape key or the back button that is mapped to Esc.
@@ -47,14 +44,12 @@ public class Utils  {
 	}
 	public static float percX(float valX){
 		float percValX = (valX / 960f) * 100f;
-		float x = (percValX / 100) * Screen.width;
-		return x;
+		return (percValX / 100) * Screen.width;
 	}
 	
 	public static float percY(float valY){
 		float percValY = (valY / 640f) * 100f;
-		float y = (percValY / 100) * Screen.height;
-		return y;
+		return (percValY / 100) * Screen.height;
 	}
 
 	public static Vector3 getVector3(Vector3 vect){
@@ -68,25 +63,20 @@ public class Utils  {
 	/// </summary>
 	public static void makeMultiresObject(Transform obj){
 		float scaleX = obj.localScale.x;
-		float scaleY = obj.localScale.y;
 		float x = ((scaleX * 640f) / 960f) * Screen.width/Screen.height;
-		float y = ((scaleY * 960f) / 640f) * Screen.height/Screen.width;
 		obj.localScale = new Vector3 (x, obj.localScale.y, obj.localScale.z);
 		float posX = ((obj.localPosition.x * 640f) / 960f) * Screen.width / Screen.height;
 		obj.localPosition = new Vector3 (posX,obj.localPosition.y,obj.localPosition.z);
 
 	}
 	public static float getMultiObjectX(Transform obj){
-		float scaleX = obj.localScale.x;
-		return ((scaleX * 640f)/960f) * Screen.width / Screen.height;
+		return ((obj.localScale.x * 640f)/960f) * Screen.width / Screen.height;
 	}
 	public static float getMultiObjectY(Transform obj){
-		float scaleY = obj.localScale.y;
-		return ((scaleY * 960f) / 640f) * Screen.height/Screen.width;
+		return ((obj.localScale.y * 960f) / 640f) * Screen.height/Screen.width;
 	}
 	public static float getMultiObjPosX(float x){
-		float posX = ((x * 640f) / 960f) * Screen.width / Screen.height;
-		return posX;
+		return ((x * 640f) / 960f) * Screen.width / Screen.height;
 	}
 	public static bool isInternetConnected () {
 		return Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork || Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork;
