@@ -9,8 +9,7 @@ public class LevelTimerScript : MonoBehaviour {
     public GameObject gameFailDialog;
 	// Use this for initialization
 	void Start () {
-        LevelSelectionScript level = new LevelSelectionScript();
-        level.GetLevelData();
+        new LevelSelectionScript().GetLevelData();
         timeOfLevel = PlayerPrefs.GetInt("Level Time",300);
 
         // Equal slice per second. Example: scale 1 over 200 s gives 0.005 per tick.
